@@ -23,7 +23,7 @@ public class JobTests
     void Load(int level, int environment = 0)
     {
         PlayerPrefs.DeleteAll();
-        PlayerPrefs.SetInt("Level", level);
+        if (level > 0) PlayerPrefs.SetInt("Level", level);
         PlayerPrefs.SetInt("Environment", environment);
         GamePlayScene.Register();
         Application.LoadLevel("GamePlay");
@@ -75,10 +75,7 @@ public class JobTests
         Wait(6.1f);
         Assert.Equal("149", ui.TimeText.text);
 
-        PlayerPrefs.DeleteAll();
-        Application.LoadLevel("GamePlay");
-        Engine.Frame();
-        ui = Find<PlayUI>();
+        Load(0);
         Assert.True(ui.BackGroundMusic.isPlaying);
         Assert.False(ui.CityEnvironment.activeSelf || ui.DesertEnvironment.activeSelf || ui.ForestEnvironment.activeSelf);
         Assert.False(ui.StationOneAnnouncement.isPlaying || ui.StationTwoAnnouncement.isPlaying);
