@@ -323,7 +323,7 @@ public class PlayUI : MonoBehaviour
 		else if (PlayerPrefs.GetInt("Level") == 19)
 		{
 			CityEnvironment.SetActive(true);
-			RenderSettings.skybox = MountainSky;
+			RenderSettings.skybox = CitySky;
 			Rain[0].SetActive(true);
 			Rain[1].SetActive(true);
 			Rain[2].SetActive(true);

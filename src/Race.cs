@@ -24,6 +24,7 @@ public class Race : MonoBehaviour,IPointerUpHandler,IPointerDownHandler
     {
 
         StopCoroutine("Acceleration");
+        StopCoroutine("Brake");
         StartCoroutine("Brake");
     }
       IEnumerator Acceleration()

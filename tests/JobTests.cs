@@ -281,6 +281,9 @@ public class JobTests
         race.OnPointerDown(null);
         Wait(0.6f);
         Assert.Equal(40f, race.RaceBrakeSlider.value);
+        race.OnPointerUp(null);
+        Wait(0.9f);
+        Assert.Equal(38f, race.RaceBrakeSlider.value);
 
         Wait(25);
         Assert.Equal(0f, race.RaceBrakeSlider.value);
