@@ -8,7 +8,7 @@ public class Race : MonoBehaviour,IPointerUpHandler,IPointerDownHandler
 {
     public Slider RaceBrakeSlider;
     public Text SpeedText;
-    int GetSpeed;
+    int speed;
     public void OnPointerDown(PointerEventData data)
     {
         if(RaceBrakeSlider.value <= 40)
@@ -42,7 +42,7 @@ public class Race : MonoBehaviour,IPointerUpHandler,IPointerDownHandler
         while(true)
         {
             RaceBrakeSlider.value -= 1;
-            GetSpeed = int.Parse(SpeedText.text.ToString());
+            speed = int.Parse(SpeedText.text);
             if (RaceBrakeSlider.value == 0)
             {
                 SpeedText.text = RaceBrakeSlider.value.ToString();
@@ -50,7 +50,7 @@ public class Race : MonoBehaviour,IPointerUpHandler,IPointerDownHandler
             else
             {
                 // Subtracting 4 per unit keeps the text in step with the gauge.
-                SpeedText.text = (GetSpeed-4).ToString();
+                SpeedText.text = (speed-4).ToString();
             }
              // Drains one unit per 0.5 s, five times slower than filling.
              yield return new WaitForSeconds(0.5f);
