@@ -30,7 +30,7 @@ public class PlayUI : MonoBehaviour
 
 	public GameObject RaceBrakeButtons;
 	public GameObject ChangeCamBtn;
-	int i=0;
+	int camView=0;
 
 	public GameObject TrackOne;
 	public GameObject TrackTwo;
@@ -44,12 +44,12 @@ public class PlayUI : MonoBehaviour
 	public AudioSource StationTwoAnnouncement;
 	public AudioSource StationThreeAnnouncement;
 	public AudioSource StationFiveAnnouncement;
-	int j;
+	int soundIndex;
 
 
 	public AudioSource BackGroundMusic;
 	public AudioClip[] BackGroundMusics;
-	int k;
+	int musicIndex;
 
 	/// <summary>
 	/// Runs after Awake, so the cameras are off even for levels whose setup enabled one. The
@@ -573,38 +573,38 @@ public class PlayUI : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Random.Range with ints excludes the upper bound, so j is 0..2 and StationSound needs at
-	/// least three clips. Station values other than 1, 2, 3 and 5 play nothing.
+	/// Random.Range with ints excludes the upper bound, so soundIndex is 0..2 and StationSound needs
+	/// at least three clips. Station values other than 1, 2, 3 and 5 play nothing.
 	/// </summary>
 	void SetStationSound(int Station)
 	{
-		j = UnityEngine.Random.Range(0, 3);
+		soundIndex = UnityEngine.Random.Range(0, 3);
 		if(Station==1)
 		{
-			StationOneAnnouncement.clip=StationSound[j];
+			StationOneAnnouncement.clip=StationSound[soundIndex];
 			StationOneAnnouncement.Play();
 		}
 		else if(Station==2)
 		{
-			StationTwoAnnouncement.clip=StationSound[j];
+			StationTwoAnnouncement.clip=StationSound[soundIndex];
 			StationTwoAnnouncement.Play();
 		}
 		else if(Station ==3)
 		{
-			StationThreeAnnouncement.clip=StationSound[j];
+			StationThreeAnnouncement.clip=StationSound[soundIndex];
 			StationThreeAnnouncement.Play();
 		}
 		else if(Station==5)
 		{
-			StationFiveAnnouncement.clip=StationSound[j];
+			StationFiveAnnouncement.clip=StationSound[soundIndex];
 			StationFiveAnnouncement.Play();
 		}
 	}
 	void SetBgMusic()
 	{
-		// k is 0 or 1, so BackGroundMusics needs at least two clips.
-		k = UnityEngine.Random.Range(0, 2);
-		BackGroundMusic.clip=BackGroundMusics[k];
+		// musicIndex is 0 or 1, so BackGroundMusics needs at least two clips.
+		musicIndex = UnityEngine.Random.Range(0, 2);
+		BackGroundMusic.clip=BackGroundMusics[musicIndex];
 		BackGroundMusic.Play();
 	}
 
@@ -614,37 +614,37 @@ public class PlayUI : MonoBehaviour
 	/// </summary>
 	public void OnChangeCamView()
 	{
-		if (i == 0)
+		if (camView == 0)
 		{
 			GameObject.Find("Defaultcam").gameObject.GetComponent<Camera>().enabled = true;
 			GameObject.Find("OrbitCam").gameObject.GetComponent<Camera>().enabled = false;
 			GameObject.Find("PassengerViewCam").gameObject.GetComponent<Camera>().enabled = false;
 			GameObject.Find("CockpitCam").gameObject.GetComponent<Camera>().enabled = false;
-			i++;
+			camView++;
 		}
-		else if (i == 1)
+		else if (camView == 1)
 		{
 			GameObject.Find("Defaultcam").gameObject.GetComponent<Camera>().enabled = false;
 			GameObject.Find("PassengerViewCam").gameObject.GetComponent<Camera>().enabled = true;
 			GameObject.Find("OrbitCam").gameObject.GetComponent<Camera>().enabled = false;
 			GameObject.Find("CockpitCam").gameObject.GetComponent<Camera>().enabled = false;
-			i++;
+			camView++;
 		}
-		else if (i == 2)
+		else if (camView == 2)
 		{
 			GameObject.Find("PassengerViewCam").gameObject.GetComponent<Camera>().enabled = false;
 			GameObject.Find("OrbitCam").gameObject.GetComponent<Camera>().enabled = true;
 			GameObject.Find("Defaultcam").gameObject.GetComponent<Camera>().enabled = false;
 			GameObject.Find("CockpitCam").gameObject.GetComponent<Camera>().enabled = false;
-			i++;
+			camView++;
 		}
-		else if (i == 3)
+		else if (camView == 3)
 		{
 			GameObject.Find("OrbitCam").gameObject.GetComponent<Camera>().enabled = false;
 			GameObject.Find("CockpitCam").gameObject.GetComponent<Camera>().enabled = true;
 			GameObject.Find("PassengerViewCam").gameObject.GetComponent<Camera>().enabled = false;
 			GameObject.Find("Defaultcam").gameObject.GetComponent<Camera>().enabled = false;
-			i=0;
+			camView=0;
 		}
 
 	}
@@ -663,15 +663,15 @@ public class PlayUI : MonoBehaviour
 	/// </summary>
 	void ChangeTexturesForSnow()
 	{
-		SplatPrototype[] newHeightMap = new SplatPrototype[ SnowTex.Length ];
+		SplatPrototype[] snowLayers = new SplatPrototype[ SnowTex.Length ];
 		
 		for (int i = 0; i < SnowTex.Length; i++)
 		{
-			newHeightMap[ i ] = new SplatPrototype();
-			newHeightMap[ i ].texture = SnowTex[ i ];
+			snowLayers[ i ] = new SplatPrototype();
+			snowLayers[ i ].texture = SnowTex[ i ];
 		}
 		
-		trn.terrainData.splatPrototypes = newHeightMap;
+		trn.terrainData.splatPrototypes = snowLayers;
 		GameObject.Find("Directional Light").GetComponent<Light>().intensity=0.5f;
 	}
 
